@@ -1,0 +1,30 @@
+using UnityEngine;
+
+public class Goscript : MonoBehaviour {
+
+	public GameObject newcoin;
+	public GameObject helper;
+	public GameObject[] coins;
+	public GameObject[] metka;
+	public float speed;
+
+	/// <summary>
+	/// Places one random coin prefab 0.8 above each metka point, shifted up to 0.2 on x and z.
+	/// coins must not be empty.
+	/// </summary>
+	public void CoinSpawn(){
+		for(int i=0;i<metka.Length;i++){
+			int n = Random.Range (0, coins.Length);
+			float random2 = UnityEngine.Random.Range(-0.2f, 0.2f);
+			float random3 = UnityEngine.Random.Range(-0.2f, 0.2f);
+			newcoin = Instantiate(coins[n],new Vector3(metka[i].transform.position.x+random2,metka[i].transform.position.y+0.8f,metka[i].transform.position.z+random3), Quaternion.identity) as GameObject;
+	}
+	}
+
+	void Update()
+	{
+		// Orbits helper at speed degrees per second. Timer sets speed to 0 during the countdown
+		// and to 100 in play.
+		transform.RotateAround(helper.transform.position,Vector3.up * 20,speed*Time.deltaTime);
+	}
+}
