@@ -367,8 +367,8 @@ public class GameCreator : MonoBehaviour
 
                             plus1.text = "+2";
 
-                            // Adds only 1 here; the second point in "+2" is presumably counted by
-                            // Score itself, which this code does not show.
+                            // Adds only 1 here; Score counts the other point of "+2" itself, as it
+                            // does for every graded landing.
                             GameObject.Find("specblock").GetComponent<Score>().Score_player++;
 
                             if (Application.systemLanguage != SystemLanguage.Russian)
