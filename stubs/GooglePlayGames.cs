@@ -1,6 +1,7 @@
-// Stand-in for the Google Play Games plug-in: the configuration builder, InitializeInstance and
-// Activate (which makes it Social.Active). It signs the local player in when asked and keeps each
-// reported achievement with its percent, answering success while signed in.
+// Stand-in for the Google Play Games plug-in: the configuration builder, InitializeInstance (one
+// instance for the whole run) and Activate (which makes it Social.Active). It signs the local
+// player in when asked and keeps each reported achievement with its percent, answering success
+// while signed in.
 using System;
 using System.Collections.Generic;
 using GooglePlayGames.BasicApi;
@@ -22,12 +23,12 @@ namespace GooglePlayGames
 {
 	public class PlayGamesPlatform : ISocialPlatform, ILocalUser
 	{
-		public static PlayGamesPlatform Instance { get; private set; }
+		public static PlayGamesPlatform Instance { get; internal set; }
 		public readonly Dictionary<string, double> Achievements = new Dictionary<string, double>();
 		public bool authenticated { get; private set; }
 		public ILocalUser localUser => this;
 
-		public static void InitializeInstance(PlayGamesClientConfiguration configuration) { Instance = new PlayGamesPlatform(); }
+		public static void InitializeInstance(PlayGamesClientConfiguration configuration) { Instance = Instance ?? new PlayGamesPlatform(); }
 		public static PlayGamesPlatform Activate()
 		{
 			Social.Active = Instance;

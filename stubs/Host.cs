@@ -138,7 +138,7 @@ namespace UnityEngine
 
 		static void Kill(GameObject g)
 		{
-			g.destroyed = true;
+			g.destroyed = g.transform.destroyed = true;
 			foreach (Component c in g.components) c.destroyed = true;
 			foreach (Transform child in g.transform.children.ToArray()) { Kill(child.gameObject); objects.Remove(child.gameObject); }
 		}
