@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using AppodealAds.Unity.Api;
 using GooglePlayGames;
 using UnityEngine;
@@ -49,5 +50,7 @@ static class Play
 	public static string Text(string name) => Get<Text>(name).text;
 	public static bool Shown(string name) => Find(name).activeInHierarchy;
 	public static Vector3 At(string name) => Find(name).transform.position;
+	/// <summary>The last clip that object played.</summary>
+	public static string Heard(string source) => Host.Sounds.LastOrDefault(s => s.StartsWith(source + ":"));
 	public static Vector3 Velocity(string name) => Get<Rigidbody>(name).velocity;
 }
