@@ -218,7 +218,7 @@ namespace UnityEngine
 		public GameObject gameObject => go;
 		public Transform transform => go.transform;
 		public override string name { get => go.name; set => go.name = value; }
-		public string tag { get => go.tag; set => go.tag = value; }
+		public string tag => go.tag;
 		public T GetComponent<T>() where T : class => go.GetComponent<T>();
 	}
 
