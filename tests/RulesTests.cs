@@ -152,4 +152,19 @@ public class RulesTests
 		Play.Run("wait 0.05");
 		Assert.Equal("Время вышло!", Play.Text("endtime"));
 	}
+
+	[Fact]
+	public void ShowPrintsEveryPlaceWithItsTurnAndAFrozenRotation()
+	{
+		Play.Jump();
+		Play.Run("move player 1.5 1.5 0.5", "wait 0.02");
+		string shown = Commands.Run("show");
+		Assert.Contains("Fon at (12.60, 0.00, 0.50) scale (1.00, 1.00, 1.00)" + System.Environment.NewLine, shown);
+		Assert.Contains("player at (1.50, 1.50, 0.50) scale (0.50, 0.50, 0.50) rotation (0.00, 60.00, 0.00) velocity", shown);
+		Assert.DoesNotContain("gamecanvas at", shown);
+
+		Play.Start("super");
+		Play.Run("wait 2.5", "touch player2 groundblock");
+		Assert.Contains("player2 at (0.00, 1.00, 0.00) scale (0.50, 0.50, 0.50) velocity (0.00, 0.00, 0.00) rotation frozen", Commands.Run("show"));
+	}
 }
