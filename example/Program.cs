@@ -135,7 +135,7 @@ public static class Commands
 			Transform root = go.transform;
 			while (root.parent != null) root = root.parent;
 			if (root.gameObject.name != "Canvas")
-				lines.Add(go.name + " at " + go.transform.position + " scale " + go.transform.localScale + Turn(go.transform.rotation)
+				lines.Add(go.name + " at " + go.transform.position + " scale " + go.transform.localScale + Turn(go.transform)
 					+ (body != null ? " velocity " + body.velocity + (body.freezeRotation ? " rotation frozen" : "") : ""));
 			if (mesh != null) lines.Add(go.name + " texture " + mesh.material.mainTexture + ", material " + mesh.material);
 			if (particles != null && particles.isPlaying) lines.Add(go.name + " particles playing");
@@ -154,15 +154,6 @@ public static class Commands
 		return string.Join(Environment.NewLine, lines);
 	}
 
-	/// <summary>" rotation (x, y, z)" in Euler degrees, applied z, x, then y as Unity does; empty for the identity.</summary>
-	static string Turn(Quaternion q)
-	{
-		if (Math.Abs(q.w) > 0.999999f) return "";
-		double x = Math.Asin(Math.Clamp(2 * (q.w * q.x - q.y * q.z), -1, 1));
-		double y = Math.Atan2(2 * (q.x * q.z + q.w * q.y), 1 - 2 * (q.x * q.x + q.y * q.y));
-		double z = Math.Atan2(2 * (q.x * q.y + q.w * q.z), 1 - 2 * (q.x * q.x + q.z * q.z));
-		return " rotation " + new Vector3(Degrees(x), Degrees(y), Degrees(z));
-	}
-
-	static float Degrees(double radians) => (float)((radians * 180 / Math.PI + 360) % 360);
+	/// <summary>" rotation (x, y, z)" in Euler degrees; empty for the identity.</summary>
+	static string Turn(Transform t) => Math.Abs(t.rotation.w) > 0.999999f ? "" : " rotation " + t.eulerAngles;
 }

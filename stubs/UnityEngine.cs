@@ -79,6 +79,12 @@ namespace UnityEngine
 		public const float Deg2Rad = (float)(Math.PI / 180);
 		public static float Round(float f) => (float)Math.Round(f);
 		public static float Clamp01(float f) => f < 0 ? 0 : f > 1 ? 1 : f;
+		/// <summary>The shortest turn from current to target, in degrees from -180 to 180.</summary>
+		public static float DeltaAngle(float current, float target)
+		{
+			float delta = ((target - current) % 360 + 360) % 360;
+			return delta > 180 ? delta - 360 : delta;
+		}
 	}
 
 	public static class Random
@@ -256,6 +262,12 @@ namespace UnityEngine
 				rot = m < 1e-6f ? Quaternion.identity : new Quaternion(value.x / m, value.y / m, value.z / m, value.w / m);
 			}
 		}
+		/// <summary>Euler degrees, 0 to 360, applied z, x, then y as Unity does.</summary>
+		public Vector3 eulerAngles => new Vector3(
+			Degrees(Math.Asin(Math.Clamp(2 * (rot.w * rot.x - rot.y * rot.z), -1, 1))),
+			Degrees(Math.Atan2(2 * (rot.x * rot.z + rot.w * rot.y), 1 - 2 * (rot.x * rot.x + rot.y * rot.y))),
+			Degrees(Math.Atan2(2 * (rot.x * rot.y + rot.w * rot.z), 1 - 2 * (rot.x * rot.x + rot.z * rot.z))));
+		static float Degrees(double radians) => (float)((radians * 180 / Math.PI + 360) % 360);
 		public Vector3 right => rot * Vector3.right;
 		public Vector3 up => rot * Vector3.up;
 		public Vector3 forward => rot * Vector3.forward;
