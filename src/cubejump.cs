@@ -117,9 +117,9 @@ public class cubejump : MonoBehaviour {
 						force = 15;
 					}
 					
-					if(player.transform.rotation.y>-92)
+					if(Mathf.DeltaAngle(0, player.transform.eulerAngles.y)>-92)
 					{
-						if(player.transform.rotation.y<-88)
+						if(Mathf.DeltaAngle(0, player.transform.eulerAngles.y)<-88)
 						{
 							 // The minimum hop scales up by a fixed 8, giving 120 upward, instead
 							 // of by up.
@@ -137,9 +137,9 @@ public class cubejump : MonoBehaviour {
 						
 			        }
 			   
-			        if(player.transform.rotation.y>-2)
+			        if(Mathf.DeltaAngle(0, player.transform.eulerAngles.y)>-2)
 			        {
-				      if(player.transform.rotation.y<2)
+				      if(Mathf.DeltaAngle(0, player.transform.eulerAngles.y)<2)
 				      {
 				        if (force<15.1f)
 				        {
@@ -159,9 +159,9 @@ public class cubejump : MonoBehaviour {
 			    {
 				  force = 307.5f;
 				
-				  if(player.transform.rotation.y>-92)
+				  if(Mathf.DeltaAngle(0, player.transform.eulerAngles.y)>-92)
 				  {
-				     if(player.transform.rotation.y<-88)
+				     if(Mathf.DeltaAngle(0, player.transform.eulerAngles.y)<-88)
 				     {
 										
 					    player.GetComponent<Rigidbody>().AddRelativeForce(player.transform.right * force);
@@ -170,9 +170,9 @@ public class cubejump : MonoBehaviour {
 					
 				  }
 				
-				  if(player.transform.rotation.y>-2)
+				  if(Mathf.DeltaAngle(0, player.transform.eulerAngles.y)>-2)
 				  {
-				     if(player.transform.rotation.y<2)
+				     if(Mathf.DeltaAngle(0, player.transform.eulerAngles.y)<2)
 				     {
 					    player.GetComponent<Rigidbody>().AddRelativeForce(player.transform.right * force);
 					    player.GetComponent<Rigidbody>().AddRelativeForce(player.transform.up * force * up);

@@ -23,6 +23,10 @@ public class RulesTests
 		Near(new Vector3(205, 205 * 1.6f, 0) * 0.02f, Hold("clicks", "player", 1));
 		Near(new Vector3(307.5f, 307.5f * 1.6f, 0) * 0.02f, Hold("clicks", "player", 1.7f));
 		Near(new Vector3(307.5f, 307.5f * 1.6f, 0) * 0.02f, Hold("clicks", "player", 2.5f));
+		// A cube left turned to -90 by the spin still jumps along +x.
+		Play.Find("player").transform.rotation = Quaternion.Euler(new Vector3(0, -90, 0));
+		Near(new Vector3(205, 205 * 1.6f, 0) * 0.02f, Hold("clicks", "player", 1));
+		Play.Find("player").transform.rotation = Quaternion.identity;
 		// Along -z while b > a: capped at 250 from 1.5 s, and 307.5 with x0.2 up from 2 s.
 		gameCreator.b = gameCreator.a + 1;
 		Near(new Vector3(0, 15 * 8, -15) * 0.02f, Hold("clicks", "player", 0.2f));
