@@ -86,7 +86,7 @@ public class cubejump : MonoBehaviour {
 
 	void OnMouseUp()
 	{
-		if(player.GetComponent<Rigidbody>() && Grounded())
+		if(animate && player.GetComponent<Rigidbody>() && Grounded())
 		{
 			GameObject.Find ("Canvas").GetComponent<ButtonsAudio> ().SwingKnife ();
 			

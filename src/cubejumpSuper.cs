@@ -57,7 +57,7 @@ public class cubejumpSuper : MonoBehaviour
  
 	void OnMouseUp()
 	{
-		if((player.GetComponent<Rigidbody>()) && Grounded())
+		if(animate && (player.GetComponent<Rigidbody>()) && Grounded())
 		{
 			if (PlayerPrefs.GetString("Music") != "no")
 			{

@@ -33,9 +33,12 @@ public class RulesTests
 		Near(new Vector3(0, 250 * 1.6f, -250) * 0.02f, Hold("clicks", "player", 1.7f));
 		Near(new Vector3(0, 307.5f * 0.2f, -307.5f) * 0.02f, Hold("clicks", "player", 2.5f));
 
-		// A press in the air does nothing.
+		// A press in the air does nothing, nor does its release after landing.
 		int heard = Host.Sounds.Count;
-		Play.Run("move player 0 3 0", "hold clicks 1");
+		Play.Run("move player 0 3 0");
+		Play.Find("clicks").SendMessage("OnMouseDown");
+		Play.Run("wait 0.5", "move player 0 1 0", "wait 0.5");
+		Play.Find("clicks").SendMessage("OnMouseUp");
 		Assert.Equal(Vector3.zero, Play.Velocity("player"));
 		Assert.Equal(0.5f, Play.Find("player").transform.localScale.y);
 		Assert.Equal(heard, Host.Sounds.Count);
@@ -45,7 +48,9 @@ public class RulesTests
 		Play.Run("wait 2.4");
 		Near(new Vector3(15, 15 * 8, 0) * 0.02f, Hold("detectclicks", "player2", 0.2f));
 		Near(new Vector3(307.5f, 307.5f * 1.6f, 0) * 0.02f, Hold("detectclicks", "player2", 2.5f));
-		Play.Run("move player2 0 3 0", "hold detectclicks 1");
+		// A press in the air, released once the miss has put the cube back on its block.
+		Play.Run("move player2 0 3 0", "touch player2 deadsuper", "wait 0.02", "hold detectclicks 1");
+		Assert.Equal(Play.At("start"), Play.At("player2"));
 		Assert.Equal(Vector3.zero, Play.Velocity("player2"));
 	}
 
