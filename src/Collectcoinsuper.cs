@@ -227,11 +227,10 @@ public class Collectcoinsuper : MonoBehaviour {
     }
 	
 	void Update () {
-        // This acts only in a frame where y falls between 5 and 5.01, and that height is treated
-        // as a miss.
+        // Rising above 5 is a miss; t keeps it to one until the reset.
         if (transform.position.y > 5)
         {
-            if (transform.position.y < 5.01)
+            if (!t)
             {
                 StartCoroutine("ONplus");
                 t = true;

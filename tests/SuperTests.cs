@@ -147,6 +147,9 @@ public class SuperTests
 		Assert.Contains(Play.Text("plus"), Encouragements);
 		Play.Run("wait 0.6");
 		Assert.Equal(Play.At("start"), Play.At("player2"));
+		// Flying past 5 is a miss too.
+		Play.Run("wait 0.6", "move player2 1 6 0", "wait 0.6");
+		Assert.Equal(Play.At("start"), Play.At("player2"));
 	}
 
 	[Fact]
