@@ -253,7 +253,7 @@ public class Collectcoinsuper : MonoBehaviour {
             GameObject.Find("target").GetComponent<Goscript>().enabled = false;
             timestop -= Time.deltaTime;
 			if(timestop<0.5){
-                transform.rotation = new Quaternion(0, 0, 0, 0);
+                transform.rotation = Quaternion.identity;
                 transform.position = new Vector3(start.transform.position.x, start.transform.position.y, start.transform.position.z);
                 t=false;
                 timestop = 1;

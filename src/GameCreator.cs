@@ -251,9 +251,8 @@ public class GameCreator : MonoBehaviour
         // 0.
         Time.timeScale = 1;
         Textures();
-        // All-zero components do not form a valid unit quaternion; this is the same value Update
-        // uses to stop the spin.
-        player.transform.rotation = new Quaternion(0, 0, 0, 0);
+        // The same upright rotation that Update uses to stop the spin.
+        player.transform.rotation = Quaternion.identity;
     }
 
     /// <summary>
@@ -913,7 +912,7 @@ public class GameCreator : MonoBehaviour
             player.transform.Rotate(Vector3.up * 30);
         else if (player.transform.position.y > 1.1f)
             if (player.transform.position.y <= 1.3f)
-                player.transform.rotation = new Quaternion(0, 0, 0, 0);
+                player.transform.rotation = Quaternion.identity;
 
         if (Already)StartCoroutine("animblock");
         

@@ -43,7 +43,7 @@ public class Gamecreatorsuper : MonoBehaviour {
 	}
 
 	void Start(){
-		player.transform.rotation = new Quaternion (0,0,0,0);
+		player.transform.rotation = Quaternion.identity;
 	}
 	void Update()
 	{
@@ -56,7 +56,7 @@ public class Gamecreatorsuper : MonoBehaviour {
 			}
 			else if (player.transform.position.y > 1.1f && player.transform.position.y <= 1.3f)
 			{
-				player.transform.rotation = new Quaternion (0,0,0,0);
+				player.transform.rotation = Quaternion.identity;
 			}
 	}
 }
