@@ -890,7 +890,7 @@ public class GameCreator : MonoBehaviour
             
                 if (inst_obj.transform.position.y != 0)
                 {
-                    if (inst_obj.transform.position.x != player.transform.position.z)
+                    if (inst_obj.transform.position.x != player.transform.position.x)
                     {
                         inst_obj.transform.position = new Vector3(player.transform.position.x, 0, inst_obj.transform.position.z);
                     }
