@@ -65,9 +65,8 @@ public class GameManager : MonoBehaviour, IRewardedVideoAdListener
     void InitAds()
     {
         Appodeal.disableLocationPermissionCheck();
-        // 131 is a bitmask of the ad types to initialise; rewarded callbacks are registered
-        // straight after it.
-        Appodeal.initialize(APP_KEY, 131);
+        // Interstitials and rewarded videos; rewarded callbacks are registered straight after it.
+        Appodeal.initialize(APP_KEY, Appodeal.INTERSTITIAL | Appodeal.REWARDED_VIDEO);
         Appodeal.setRewardedVideoCallbacks(this);
     }
     public void Buy100()

@@ -21,6 +21,9 @@ namespace AppodealAds.Unity.Api
 {
 	public static class Appodeal
 	{
+		public const int INTERSTITIAL = 3;
+		public const int REWARDED_VIDEO = 128;
+
 		public static readonly List<string> DisabledNetworks = new List<string>();
 		public static bool LocationPermissionCheck = true;
 		public static string AppKey;
