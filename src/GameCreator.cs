@@ -244,7 +244,7 @@ public class GameCreator : MonoBehaviour
         // The first block is placed at the origin so the player has something to stand on before
         // any landing has happened.
         int spawn = UnityEngine.Random.Range(0, blocks.Length);
-        inst_obj = Instantiate(blocks[spawn], Vector3.zero, Quaternion.identity) as GameObject;
+        inst_obj = Instantiate(blocks[spawn], Vector3.zero, Quaternion.identity);
 
         StartCoroutine("Nastarte");
         // Resets the time scale because an earlier scene may have paused the game by setting it to
@@ -726,17 +726,17 @@ public class GameCreator : MonoBehaviour
                             // the player.
                             if (a % 2 == 0 && randcoin != 3 && randcoin != 7 && randcoin != 10 && randcoin != 1)
                             {
-                                inst_obj = Instantiate(blocks[spawn], new Vector3(spawnPosition.x, -7, spawnPosition.z + 7), Quaternion.identity) as GameObject;
+                                inst_obj = Instantiate(blocks[spawn], new Vector3(spawnPosition.x, -7, spawnPosition.z + 7), Quaternion.identity);
                             }
                             else if (a % 2 != 0 && randcoin != 3 && randcoin != 7 && randcoin != 10 && randcoin != 1)
                             {
-                                inst_obj = Instantiate(blocks[spawn], new Vector3(spawnPosition.x, -7, spawnPosition.z - 7), Quaternion.identity) as GameObject;
+                                inst_obj = Instantiate(blocks[spawn], new Vector3(spawnPosition.x, -7, spawnPosition.z - 7), Quaternion.identity);
                             }
                             else if (randcoin == 3 || randcoin == 7 || randcoin == 10 || randcoin == 1)
                             {
                                 // A coin block spawns directly in line, so it only rises into
                                 // place.
-                                inst_obj = Instantiate(blocks[spawn], new Vector3(spawnPosition.x, -7, spawnPosition.z), Quaternion.identity) as GameObject;
+                                inst_obj = Instantiate(blocks[spawn], new Vector3(spawnPosition.x, -7, spawnPosition.z), Quaternion.identity);
                             }
                         }
                         inst_obj.transform.localScale = new Vector3(blocks[spawn].transform.localScale.x + c,
@@ -757,11 +757,11 @@ public class GameCreator : MonoBehaviour
                             // value spawns no coin.
                             if (PlayerPrefs.GetInt("DeadGame") == 0)
                             {
-                                newcoin = Instantiate(coin, new Vector3(inst_obj.transform.position.x, inst_obj.transform.position.y + 1f, inst_obj.transform.position.z), Quaternion.identity) as GameObject;
+                                newcoin = Instantiate(coin, new Vector3(inst_obj.transform.position.x, inst_obj.transform.position.y + 1f, inst_obj.transform.position.z), Quaternion.identity);
                             }
                             else if (PlayerPrefs.GetInt("DeadGame") == 1)
                             {
-                                newcoin = Instantiate(coinx2, new Vector3(inst_obj.transform.position.x, inst_obj.transform.position.y + 1f, inst_obj.transform.position.z), Quaternion.identity) as GameObject;
+                                newcoin = Instantiate(coinx2, new Vector3(inst_obj.transform.position.x, inst_obj.transform.position.y + 1f, inst_obj.transform.position.z), Quaternion.identity);
                             }
                         }
 
@@ -786,15 +786,15 @@ public class GameCreator : MonoBehaviour
                         {
                             if (b % 2 == 0 && randcoin != 10 && randcoin != 7 && randcoin != 9 && randcoin != 1)
                             {
-                                inst_obj = Instantiate(blocks[spawn], new Vector3(spawnPosition.x + 7, -7, spawnPosition.z), Quaternion.identity) as GameObject;
+                                inst_obj = Instantiate(blocks[spawn], new Vector3(spawnPosition.x + 7, -7, spawnPosition.z), Quaternion.identity);
                             }
                             else if (b % 2 != 0 && randcoin != 10 && randcoin != 7 && randcoin != 9 && randcoin != 1)
                             {
-                                inst_obj = Instantiate(blocks[spawn], new Vector3(spawnPosition.x - 7, -7, spawnPosition.z), Quaternion.identity) as GameObject;
+                                inst_obj = Instantiate(blocks[spawn], new Vector3(spawnPosition.x - 7, -7, spawnPosition.z), Quaternion.identity);
                             }
                             else if (randcoin == 10 || randcoin == 7 || randcoin == 9 || randcoin == 1)
                             {
-                                inst_obj = Instantiate(blocks[spawn], new Vector3(spawnPosition.x, -7, spawnPosition.z), Quaternion.identity) as GameObject;
+                                inst_obj = Instantiate(blocks[spawn], new Vector3(spawnPosition.x, -7, spawnPosition.z), Quaternion.identity);
                             }
                         }
 
@@ -811,11 +811,11 @@ public class GameCreator : MonoBehaviour
                         {
                             if (PlayerPrefs.GetInt("DeadGame") == 0)
                             {
-                                newcoin = Instantiate(coin, new Vector3(inst_obj.transform.position.x, inst_obj.transform.position.y + 1f, inst_obj.transform.position.z), Quaternion.identity) as GameObject;
+                                newcoin = Instantiate(coin, new Vector3(inst_obj.transform.position.x, inst_obj.transform.position.y + 1f, inst_obj.transform.position.z), Quaternion.identity);
                             }
                             else if (PlayerPrefs.GetInt("DeadGame") == 1)
                             {
-                                newcoin = Instantiate(coinx2, new Vector3(inst_obj.transform.position.x, inst_obj.transform.position.y + 1f, inst_obj.transform.position.z), Quaternion.identity) as GameObject;
+                                newcoin = Instantiate(coinx2, new Vector3(inst_obj.transform.position.x, inst_obj.transform.position.y + 1f, inst_obj.transform.position.z), Quaternion.identity);
                             }
                         }
                         etest = spawnPosition.z - specblock.transform.localScale.z / 2;

@@ -17,7 +17,7 @@ public class Goscript : MonoBehaviour {
 			int n = Random.Range (0, coins.Length);
 			float random2 = UnityEngine.Random.Range(-0.2f, 0.2f);
 			float random3 = UnityEngine.Random.Range(-0.2f, 0.2f);
-			newcoin = Instantiate(coins[n],new Vector3(metka[i].transform.position.x+random2,metka[i].transform.position.y+0.8f,metka[i].transform.position.z+random3), Quaternion.identity) as GameObject;
+			newcoin = Instantiate(coins[n],new Vector3(metka[i].transform.position.x+random2,metka[i].transform.position.y+0.8f,metka[i].transform.position.z+random3), Quaternion.identity);
 	}
 	}
 

@@ -178,7 +178,7 @@ namespace UnityEngine
 		public override string ToString() => name;
 		public static void Destroy(Object obj) => Host.Destroy(obj, 0);
 		public static void Destroy(Object obj, float t) => Host.Destroy(obj, t);
-		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) => Host.Instantiate((GameObject)original, position, rotation);
+		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object => Host.Instantiate(original as GameObject, position, rotation) as T;
 	}
 
 	public class GameObject : Object
