@@ -15,9 +15,9 @@ public class Goscript : MonoBehaviour {
 	public void CoinSpawn(){
 		for(int i=0;i<metka.Length;i++){
 			int n = Random.Range (0, coins.Length);
-			float random2 = UnityEngine.Random.Range(-0.2f, 0.2f);
-			float random3 = UnityEngine.Random.Range(-0.2f, 0.2f);
-			newcoin = Instantiate(coins[n],new Vector3(metka[i].transform.position.x+random2,metka[i].transform.position.y+0.8f,metka[i].transform.position.z+random3), Quaternion.identity);
+			float shiftX = UnityEngine.Random.Range(-0.2f, 0.2f);
+			float shiftZ = UnityEngine.Random.Range(-0.2f, 0.2f);
+			newcoin = Instantiate(coins[n],new Vector3(metka[i].transform.position.x+shiftX,metka[i].transform.position.y+0.8f,metka[i].transform.position.z+shiftZ), Quaternion.identity);
 	}
 	}
 
