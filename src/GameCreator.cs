@@ -123,7 +123,7 @@ public class GameCreator : MonoBehaviour
 
         // The shop position is saved first because the shop is moved off screen and must return to
         // the same place.
-        Vector3 temp = new Vector3(shop.transform.position.x, shop.transform.position.y, shop.transform.position.z);
+        Vector3 shopPosition = new Vector3(shop.transform.position.x, shop.transform.position.y, shop.transform.position.z);
         shop.transform.position = new Vector3(16641, 307, 0);
 
         shop.SetActive(true);
@@ -145,7 +145,7 @@ public class GameCreator : MonoBehaviour
         GameObject.Find("specblock").GetComponent<SaveLoad>().Loading();
 
         shop.SetActive(false);
-        shop.transform.position = temp;
+        shop.transform.position = shopPosition;
 
         player.GetComponent<Animator>().enabled = true;
         player.GetComponent<AudioSource>().enabled = true;
