@@ -39,7 +39,7 @@ public class Timer : MonoBehaviour {
         // Reports the achievement as fully complete. The callback only logs success.
         Social.ReportProgress(id, 100.0f, (bool success) =>
         {
-            if (success) MonoBehaviour.print("Получено достижение: " + id);
+            if (success) print("Получено достижение: " + id);
         });
       }
 	void Start()
