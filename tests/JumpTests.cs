@@ -5,7 +5,7 @@ using UnityEngine;
 using UnityEngine.Purchasing;
 using Xunit;
 
-/// <summary>One test for each job of scene "jump" (shared/JOBS.md 1 to 11).</summary>
+/// <summary>What scene "jump" does, one test each.</summary>
 public class JumpTests
 {
 	public static readonly string[] Quarter = { "Good!", "Nice!", "Great!", "Sweet!", "Successful!", "Done!" };

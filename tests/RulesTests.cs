@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>The rules and branches that the jobs rest on.</summary>
+/// <summary>The rules and branches that both scenes rest on.</summary>
 public class RulesTests
 {
 	static Vector3 Hold(string clicks, string player, float seconds)

@@ -4,7 +4,7 @@ using GooglePlayGames;
 using UnityEngine;
 using Xunit;
 
-/// <summary>One test for each job of scene "super" and the way back (shared/JOBS.md 12 to 15).</summary>
+/// <summary>What scene "super" does and the way back, one test each.</summary>
 public class SuperTests
 {
 	public static readonly string[] Encouragements = { "Try again!", "Don't give up!", "You can do this!", "Do it once again!", "Almost there!", "Try harder!" };
