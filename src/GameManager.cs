@@ -65,7 +65,7 @@ public class GameManager : MonoBehaviour, IRewardedVideoAdListener
     void InitAds()
     {
         Appodeal.disableLocationPermissionCheck();
-        // Interstitials and rewarded videos; rewarded callbacks are registered straight after it.
+        // Interstitials and rewarded videos; the rewarded callbacks are registered straight after.
         Appodeal.initialize(APP_KEY, Appodeal.INTERSTITIAL | Appodeal.REWARDED_VIDEO);
         Appodeal.setRewardedVideoCallbacks(this);
     }
